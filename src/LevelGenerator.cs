@@ -35,7 +35,7 @@ public class LevelGenerator : MonoBehaviour {
 	
 		GameObject level = new GameObject("Level");
 		if(colorOptions.changeColors)
-		Camera.main.backgroundColor = colorOptions.backgroundColor;
+		UnityEngine.Camera.main.backgroundColor = colorOptions.backgroundColor;
 		
 		GenerateStart (level);
 		GenerateTrack (level);

@@ -64,15 +64,15 @@ public class OponentBall : MonoBehaviour
             transform.position = new Vector3(-6, transform.position.y, transform.position.z);
         }
 
-        if (Camera.main.transform.position.z - transform.position.z > 2.5f)
+        if (UnityEngine.Camera.main.transform.position.z - transform.position.z > 2.5f)
         {
-            fixedZ = new Vector3(transform.position.x, transform.position.y, Camera.main.transform.position.z - 2.5f);
+            fixedZ = new Vector3(transform.position.x, transform.position.y, UnityEngine.Camera.main.transform.position.z - 2.5f);
             transform.position = fixedZ;
         }
 
-        if (transform.position.z - Camera.main.transform.position.z > 17)
+        if (transform.position.z - UnityEngine.Camera.main.transform.position.z > 17)
         {
-            fixedZ = new Vector3(transform.position.x, transform.position.y, Camera.main.transform.position.z + 17);
+            fixedZ = new Vector3(transform.position.x, transform.position.y, UnityEngine.Camera.main.transform.position.z + 17);
             transform.position = fixedZ;
         }
     }

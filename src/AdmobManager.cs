@@ -204,7 +204,11 @@ public class AdmobManager : MonoBehaviour
     {
         print("HandleRewardBasedVideoRewarded event received");
         FirebaseEvents.RewardRewarded(rewardBasedVideo.MediationAdapterClassName());
-
+        // Every level's manager registers on the shared ad; only a live one hands the reward on.
+        if (this)
+        {
+            GameManager.instance.getReward();
+        }
     }
 
     public void HandleRewardBasedVideoLeftApplication(object sender, EventArgs args)

@@ -13,6 +13,7 @@ public class ChallengesController : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        instance = this;
         PlayerPrefs.SetInt("ChallengesAmount", ChallengesAmount);
         for (int i = 0; i < ChallengesAmount; i++)
         {

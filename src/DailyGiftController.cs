@@ -116,9 +116,9 @@ public class DailyGiftController : MonoBehaviour
 
         if (DailyGiftOn)
         {
-            // Runs once per install: sets the week start, zeroes claims and stores a fresh gift
-            // array.
-            if (ModuleInitialized == 0)
+            // Runs once per install and whenever a week is over: sets the week start, zeroes claims
+            // and stores a fresh gift array.
+            if (ModuleInitialized == 0 || IsNewWeek())
             {
                 SetNewWeek();
                 ModuleInitialized = 1;
@@ -218,8 +218,8 @@ public class DailyGiftController : MonoBehaviour
         Debug.Log("DailyGiftController.cs - GetGift. coins added:" + amount);
 
         // TakenGiftsThisWeek is incremented after reading the amount, so it is both the count of
-        // claimed days and the index of the next day's reward; at weekLength claims the index runs
-        // past the array.
+        // claimed days and the index of the next day's reward; Start begins a new week once the
+        // old one is over.
         TakenGiftsThisWeek++;
 
         Debug.Log("DailyGiftController.cs - GetGift. TakenGiftsThisWeek:" + TakenGiftsThisWeek);

@@ -15,6 +15,7 @@ public class GeneralFunction : MonoBehaviour {
 
     void Awake()
     {
+        instance = this;
         if (instance!=null)
         {
             instance.coinsLbl.text = GameManager.Coins+"";

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -25,6 +26,40 @@ public abstract class GameTest
     {
         Scenes.Start(1);
         Frames(3);
+    }
+
+    /// <summary>Starts the game, takes the daily gift and starts the run; returns the ball in play.</summary>
+    protected static GameObject Play()
+    {
+        Start();
+        Do("click OnGetClick");
+        Do("click StartGame");
+        return GameManager.instance.CurrentBall;
+    }
+
+    /// <summary>
+    /// Puts the ball in play on the object (at the ball's height) and the camera 8 units behind it,
+    /// then runs half a second, so that the track there shows itself.
+    /// </summary>
+    protected static void Touch(GameObject target)
+    {
+        Vector3 at = target.transform.position;
+        UnityEngine.Camera.main.transform.position = new Vector3(0, 10, at.z - 8);
+        GameManager.instance.CurrentBall.transform.position = new Vector3(at.x, 0.5f, at.z);
+        Frames(31);
+    }
+
+    /// <summary>Every object of the generated level with this name, hidden ones too.</summary>
+    protected static List<GameObject> InLevel(string name)
+    {
+        var found = new List<GameObject>();
+        void Walk(Transform t)
+        {
+            if (t.name == name) found.Add(t.gameObject);
+            foreach (Transform child in t) Walk(child);
+        }
+        Walk(GameObject.Find("Level").transform);
+        return found;
     }
 
     protected static void Frames(int count)

@@ -41,7 +41,7 @@ namespace UnityEngine
         /// <summary>A fresh engine: every object gone, time, input and saved data read anew, then the scene built.</summary>
         public static void Start(string scene, int seed)
         {
-            foreach (GameObject o in objects.ToArray()) DestroyNow(o);
+            foreach (GameObject o in objects) DestroyNow(o);
             objects.Clear(); components.Clear(); behaviours.Clear();
             destroys.Clear(); timers.Clear(); coroutines.Clear();
             Physics.contacts.Clear();
@@ -94,6 +94,7 @@ namespace UnityEngine
                     DestroyNow(d.obj);
                 }
             LoadPending();
+            Purge();
             Input.EndFrame();
         }
 
@@ -140,16 +141,17 @@ namespace UnityEngine
                 foreach (Component c in go.components) c.destroyed = true;
                 foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
                 go.transform.SetParent(null, false);
-                objects.Remove(go);
-                components.RemoveAll(c => ReferenceEquals(c.gameObject, go));
-                behaviours.RemoveAll(b => ReferenceEquals(b.gameObject, go));
             }
             else if (obj is Component c)
-            {
                 c.gameObject.components.Remove(c);
-                components.Remove(c);
-                if (c is MonoBehaviour b) behaviours.Remove(b);
-            }
+        }
+
+        /// <summary>Drops destroyed objects from the lists; until then every pass skips them.</summary>
+        static void Purge()
+        {
+            objects.RemoveAll(o => o.destroyed);
+            components.RemoveAll(c => c.destroyed);
+            behaviours.RemoveAll(b => b.destroyed);
         }
 
         static void SendAll(string message)

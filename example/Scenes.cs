@@ -78,7 +78,7 @@ public static class Scenes
         var challenges = Add<ChallengesController>(managers);
         gm.Balls = new List<GameObject>
         {
-            Ball(assets, "Soccerball", 0, 0, "Trophy", 0), Ball(assets, "Baseball", 50, 5, "Trophy", 0),
+            Ball(assets, "Soccerball", 0, 0, "Trophy", 0), Ball(assets, "Baseball", 50, 5, "Trophy", 1),
             Ball(assets, "Basketball", 100, 10, "Trophy", 0), Ball(assets, "Bowlingball", 15, 150, "Medal", 0),
             Ball(assets, "Tennisball", 250, 25, "Trophy", 5)
         };

@@ -7,7 +7,7 @@ public class Explosion : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        transform.position = GameManager.instance.SelectedBall.transform.position;
+        transform.position = GameManager.instance.CurrentBall.transform.position;
         Debug.Log("explosion is coming");
         Invoke(nameof(SelfDestroy), 1);
     }
@@ -22,7 +22,7 @@ public class Explosion : MonoBehaviour
 
     public void SelfDestroy()
     {
-        // Destroys only this component; the GameObject and its growing collider remain.
-        Destroy(this);
+        // Destroys the whole explosion, its growing collider with it.
+        Destroy(gameObject);
     }
 }

@@ -264,9 +264,7 @@ public class GameManager : MonoBehaviour
         // Index 0 is always listed first, as the default string always marks it owned.
         BoughtProductIndexes[j] = 0;
         j += 1;
-        // The loop stops before the last item, so an owned last item is counted above but never
-        // written into the array.
-        for (int i = 1; i < ((List<GameObject>)GetType().GetField(ShopName).GetValue(this)).Count - 1; i++)
+        for (int i = 1; i < ((List<GameObject>)GetType().GetField(ShopName).GetValue(this)).Count; i++)
         {
             if (IsProductBought(i, ShopName))
             {
@@ -452,10 +450,10 @@ public class GameManager : MonoBehaviour
         MainCamera.GetComponent<Camera>().speed = _speed;
     }
     public void MultipleBallSpeed(float multiplyBy){
-        SelectedBall.GetComponent<Ball>().speed *= multiplyBy;
+        CurrentBall.GetComponent<Ball>().speed *= multiplyBy;
     }
     public void SetBallSpeed(float _speed){
-        SelectedBall.GetComponent<Ball>().speed = _speed;
+        CurrentBall.GetComponent<Ball>().speed = _speed;
     }
     //Player Win
     public void PlayerWin()

@@ -144,7 +144,7 @@ public class OponentBall : MonoBehaviour
     {
         if (transform.position.x < 5)
         {
-            Move(10 / RadarRight.ObstacleDistance, 3);
+            Move(10 / RadarLeft.ObstacleDistance, 3);
         }
         else
         {

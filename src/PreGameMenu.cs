@@ -35,9 +35,8 @@ public class PreGameMenu : MonoBehaviour
         int LevelsAmount = PlayerPrefs.GetInt("Challenge" + (index) + "Levels");
         int Prize = PlayerPrefs.GetInt("Challenge" + (index) + "Prize");
 
-        // Needs strictly more levels than required: with Levels 10, a counter of 10 does not
-        // complete it, while 11 does.
-        if (PlayerPrefs.GetInt("LevelUp" + BallName + "Counter", 0) > LevelsAmount)
+        // Reaching the required levels completes it, as in ChallengesController.
+        if (PlayerPrefs.GetInt("LevelUp" + BallName + "Counter", 0) >= LevelsAmount)
         {
             return true;
         }

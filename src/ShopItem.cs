@@ -60,8 +60,7 @@ public class ShopItem : MonoBehaviour
     {
         ProductNameLbl.text = ProductName;
         // The level check comes first, so a level-locked item shows the lock even if it is bought.
-        // The level is read from PlayerPrefs and defaults to 0, so any MinLevel above 0 locks on a
-        // first run.
+        // The level is read from PlayerPrefs and defaults to 1, as on a first run.
         if (MinLevel > GetCurrentLevel())
         {
             LockedText.text = $"Unlocks on Level {MinLevel}";
@@ -236,7 +235,7 @@ public class ShopItem : MonoBehaviour
 
     private int GetCurrentLevel()
     {
-        return PlayerPrefs.GetInt("LastLevel", 0);
+        return PlayerPrefs.GetInt("LastLevel", 1);
     }
 
     private void ReduceCoins(string _CoinType, int _amount)

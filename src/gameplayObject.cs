@@ -7,9 +7,8 @@ public class gameplayObject : MonoBehaviour
     private bool IsTrophy, IsCollided;
     void Awake()
     {
-        // Range(0,100) gives 0 to 99; with 10 percent, values 91 to 99 pass, so the real chance is
-        // 9 percent.
-        if ((Random.Range(0, 100) > (100- GameManager.TrophyProbabilityPercent))&&AllowTrophy){
+        // Range(0,100) gives 0 to 99; with 10 percent, values 90 to 99 pass.
+        if ((Random.Range(0, 100) >= (100- GameManager.TrophyProbabilityPercent))&&AllowTrophy){
             IsTrophy = true;
         }
     }

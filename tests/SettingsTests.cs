@@ -1,3 +1,5 @@
+using System;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -89,5 +91,29 @@ public class SettingsTests : GameTest
         Assert.Equal(0, GameManager.Coins);
         Assert.False(PlayerPrefs.HasKey("GiftsArr"));
         Assert.False(PlayerPrefs.HasKey("Challenge0BallName"));
+    }
+
+    [Fact]
+    public void EveryEffectPlaysOnlyWhileSoundIsOnFromOneSoundManager()
+    {
+        Start();
+        SoundManager sound = SoundManager.instance;
+        Action[] effects =
+        {
+            sound.PlayPop1, sound.PlayPop2, sound.PlayPlayerLose, sound.PlayPlayerWin, sound.PlayNewProduct,
+            sound.PlaybtnSfx, sound.PlayCollectMedalSfx, sound.PlayBgm
+        };
+        GameManager.Sound = false;
+        Log.GetStringBuilder().Clear();
+        foreach (Action play in effects) play();
+        Assert.DoesNotContain("Sound: plays", Log.ToString());
+        GameManager.Sound = true;
+        foreach (Action play in effects) play();
+        Assert.Equal(8, Regex.Matches(Log.ToString(), "Sound: plays").Count);
+
+        GameManager.instance.LoadScene(1);
+        Frames(2);
+        Assert.Same(sound, SoundManager.instance);
+        Assert.True(sound);
     }
 }

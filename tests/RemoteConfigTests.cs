@@ -1,0 +1,37 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class RemoteConfigTests : GameTest
+{
+    void Serve(string json) => File.WriteAllText(Path.Combine(DataDir, "remote_config.json"), json);
+
+    [Fact]
+    public void RemoteFlagsSwitchTheShopChallengesGiftAndAdFrequency()
+    {
+        Serve("{\"use_shop\": false, \"use_challenges\": true, \"use_daily_gift\": false, \"interstitial_frequency\": 3}");
+        Start();
+        Assert.Null(GameObject.Find("DailyGiftPanel"));
+        Assert.NotNull(GameObject.Find("StartGame"));
+        Assert.Null(GameObject.Find("OpenShop"));
+        Assert.Null(GameObject.Find("OpenChallenges"));
+        Assert.Null(GameObject.Find("TrophiesCounter"));
+        Assert.Null(GameObject.Find("MedalsCounter"));
+        Assert.Equal(3, AdmobManager.instance.interstitialFrequency);
+
+        // Challenges off alone: the shop stays, medals go and medal prices become trophies.
+        Serve("{\"use_challenges\": false}");
+        PlayerPrefs.SetInt("SelectedBallsIndex", 3);
+        Start();
+        Do("click OnGetClick");
+        Assert.NotNull(GameObject.Find("OpenShop"));
+        Assert.NotNull(GameObject.Find("TrophiesCounter"));
+        Assert.Null(GameObject.Find("OpenChallenges"));
+        Assert.Null(GameObject.Find("MedalsCounter"));
+        Assert.Equal(5, AdmobManager.instance.interstitialFrequency);
+        Do("click StartGame");
+        Product ball = GameManager.instance.CurrentBall.GetComponent<Product>();
+        Assert.Equal(150, ball.Price);
+        Assert.Equal("Trophy", ball.CoinType);
+    }
+}

@@ -13,13 +13,13 @@ namespace UnityEngine
         public void AddForce(Vector3 force) => velocity += force / mass * Time.deltaTime;
     }
 
-    public class Collider : Component
+    public abstract class Collider : Component
     {
         public bool isTrigger;
         public bool enabled = true;
+        public Vector3 center;
 
-        internal virtual Vector3 Extents(Vector3 scale) => scale / 2;
-        internal virtual Vector3 Center => Vector3.zero;
+        internal abstract Vector3 Extents(Vector3 scale);
 
         internal Rigidbody attachedRigidbody
         {
@@ -35,7 +35,7 @@ namespace UnityEngine
         {
             Vector3 s = transform.lossyScale;
             s = new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z));
-            Vector3 c = transform.position + Vector3.Scale(Center, s), e = Extents(s);
+            Vector3 c = transform.position + Vector3.Scale(center, s), e = Extents(s);
             min = c - e;
             max = c + e;
         }
@@ -44,8 +44,6 @@ namespace UnityEngine
     public class SphereCollider : Collider
     {
         public float radius = 0.5f;
-        public Vector3 center;
-        internal override Vector3 Center => center;
 
         internal override Vector3 Extents(Vector3 s)
         {
@@ -57,16 +55,12 @@ namespace UnityEngine
     public class CapsuleCollider : Collider
     {
         public float radius = 0.5f, height = 2;
-        public Vector3 center;
-        internal override Vector3 Center => center;
         internal override Vector3 Extents(Vector3 s) => new Vector3(radius * s.x, System.Math.Max(height / 2, radius) * s.y, radius * s.z);
     }
 
     public class BoxCollider : Collider
     {
         public Vector3 size = new Vector3(1, 1, 1);
-        public Vector3 center;
-        internal override Vector3 Center => center;
         internal override Vector3 Extents(Vector3 s) => Vector3.Scale(size, s) / 2;
     }
 

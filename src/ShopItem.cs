@@ -44,20 +44,17 @@ public class ShopItem : MonoBehaviour
 
 
     // Use this for initialization
-    void Awake()
+    void Start()
     {
         // in case medals are not used, swap to trophies and use the other price
         if (!GameManager.useChallenges && CoinType == "Medal")
         {
-            // Awake runs before Start, so Start and the purchase checks already see the swapped
-            // trophy price.
+            // The shop sets the item's prices before Start, so the swap runs here, and the state
+            // below and the purchase checks see the trophy price.
             CoinType = "Trophy";
             Price = AnotherCoinPrice;
         }
-    }
 
-    void Start()
-    {
         ProductNameLbl.text = ProductName;
         // The level check comes first, so a level-locked item shows the lock even if it is bought.
         // The level is read from PlayerPrefs and defaults to 1, as on a first run.
@@ -176,7 +173,7 @@ public class ShopItem : MonoBehaviour
 
     public void ShowCantAffordPopup()
     {
-        // Without challenges, Awake has already switched medal items to trophies, so no second
+        // Without challenges, Start has already switched medal items to trophies, so no second
         // currency is offered.
         if (GameManager.useChallenges)
         {

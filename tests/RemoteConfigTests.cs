@@ -1,5 +1,6 @@
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class RemoteConfigTests : GameTest
@@ -21,7 +22,6 @@ public class RemoteConfigTests : GameTest
 
         // Challenges off alone: the shop stays, medals go and medal prices become trophies.
         Serve("{\"use_challenges\": false}");
-        PlayerPrefs.SetInt("SelectedBallsIndex", 3);
         Start();
         Do("click OnGetClick");
         Assert.NotNull(GameObject.Find("OpenShop"));
@@ -29,6 +29,17 @@ public class RemoteConfigTests : GameTest
         Assert.Null(GameObject.Find("OpenChallenges"));
         Assert.Null(GameObject.Find("MedalsCounter"));
         Assert.Equal(5, AdmobManager.instance.interstitialFrequency);
+
+        // The shop shows the medal-priced Bowlingball at its trophy price, and buying it takes that.
+        Do("click OpenShop");
+        Transform bowling = GameObject.Find("ProductsContainer").transform.GetChild(3);
+        Assert.Equal("150", bowling.Find("PriceDisplay").GetComponent<Text>().text);
+        int coins = GameManager.Coins;
+        Do("click OnBuyBtnClick 2");
+        Assert.Equal(coins - 150, GameManager.Coins);
+        Assert.True(bowling.Find("Selected").gameObject.activeSelf);
+        Do("click CloseShop");
+        Frames(2);
         Do("click StartGame");
         Product ball = GameManager.instance.CurrentBall.GetComponent<Product>();
         Assert.Equal(150, ball.Price);

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -9,7 +8,7 @@ public class AdsTests : GameTest
     [Fact]
     public void AnInterstitialEveryNthRequestAFailedShowRetriedAndTheVideoReloads()
     {
-        File.WriteAllText(Path.Combine(DataDir, "remote_config.json"), "{\"interstitial_frequency\": 2}");
+        Serve("{\"interstitial_frequency\": 2}");
         Start();
         AdmobManager ads = AdmobManager.instance;
         Assert.Equal(2, ads.interstitialFrequency);

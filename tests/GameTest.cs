@@ -77,4 +77,10 @@ public abstract class GameTest
     }
 
     protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
+
+    /// <summary>Serves this remote config from the data folder.</summary>
+    protected void Serve(string json) => File.WriteAllText(Path.Combine(DataDir, "remote_config.json"), json);
+
+    /// <summary>The open shop's tile at this index.</summary>
+    protected static Transform Item(int index) => GameObject.Find("ProductsContainer").transform.GetChild(index);
 }

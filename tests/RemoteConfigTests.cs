@@ -1,12 +1,9 @@
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class RemoteConfigTests : GameTest
 {
-    void Serve(string json) => File.WriteAllText(Path.Combine(DataDir, "remote_config.json"), json);
-
     [Fact]
     public void RemoteFlagsSwitchTheShopChallengesGiftAndAdFrequency()
     {
@@ -32,7 +29,7 @@ public class RemoteConfigTests : GameTest
 
         // The shop shows the medal-priced Bowlingball at its trophy price, and buying it takes that.
         Do("click OpenShop");
-        Transform bowling = GameObject.Find("ProductsContainer").transform.GetChild(3);
+        Transform bowling = Item(3);
         Assert.Equal("150", bowling.Find("PriceDisplay").GetComponent<Text>().text);
         int coins = GameManager.Coins;
         Do("click OnBuyBtnClick 2");

@@ -4,7 +4,6 @@ using Xunit;
 
 public class ShopTests : GameTest
 {
-    static Transform Item(int index) => GameObject.Find("ProductsContainer").transform.GetChild(index);
     static bool Shows(int index, string child) => Item(index).Find(child) is Transform t && t.gameObject.activeSelf;
 
     [Fact]

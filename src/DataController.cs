@@ -107,7 +107,7 @@ public class DataController : MonoBehaviour
         Debug.Log("DataController.cs - InitializeDataJson() has started - 2");
 
         // Defaults are written only when the file is missing; an existing file is kept as is.
-        if (!File.Exists(Path.Combine(Application.streamingAssetsPath, gameDataFileName)))
+        if (!File.Exists(Path.Combine(Application.persistentDataPath, gameDataFileName)))
         {
             SetDefaultData();
         }
@@ -153,16 +153,16 @@ public class DataController : MonoBehaviour
     {
         Debug.Log("DataController.cs - SaveGameData() has started - 4");
 
-        // Create Json + write to disk (streaming assets)
+        // Create Json + write to disk (persistent data path, which stays writable on a device)
         string json = JsonUtility.ToJson(data);
-        // The file lives under streamingAssetsPath and is fully rewritten on every save.
-        File.WriteAllText(Path.Combine(Application.streamingAssetsPath, gameDataFileName), json);
+        // The file lives under persistentDataPath and is fully rewritten on every save.
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, gameDataFileName), json);
 
         Debug.Log("DataController.cs - SaveGameData() , data has saved successfully - 5");
     }
     private static GameData LoadGameData()
     {
-        var filePath = Path.Combine(Application.streamingAssetsPath, gameDataFileName);
+        var filePath = Path.Combine(Application.persistentDataPath, gameDataFileName);
         if (File.Exists(filePath))
         {
             return JsonUtility.FromJson<GameData>(File.ReadAllText(filePath));

@@ -7,7 +7,7 @@ public class DataFileTests : GameTest
     public void DataControllerWritesDefaultsOnceAndGetsAndSetsFieldsByName()
     {
         Start();
-        Assert.True(File.Exists(Path.Combine(DataDir, "StreamingAssets", "data.json")));
+        Assert.True(File.Exists(Path.Combine(DataDir, "data.json")));
         Assert.Equal("true", DataController.GetString("AdmobIsEnable", "none"));
 
         DataController.SetInt("Coins", 42);

@@ -100,9 +100,6 @@ namespace UnityEngine
             Directory.CreateDirectory(Environment.GetEnvironmentVariable("GAME_DATA_DIR") is string dir && dir != ""
                 ? dir : Path.Combine(AppContext.BaseDirectory, "PlayerData")).FullName;
 
-        public static string streamingAssetsPath =>
-            Directory.CreateDirectory(Path.Combine(persistentDataPath, "StreamingAssets")).FullName;
-
         public static void OpenURL(string url) => Debug.Log("Device: open " + url);
         public static void Quit() => Host.QuitCalled = true;
     }

@@ -73,6 +73,18 @@ public class AdmobManager : MonoBehaviour
         RequestRewardBasedVideo();
     }
 
+    private void OnDestroy()
+    {
+        // The shared ad outlives this manager, so its handlers come off with it.
+        RewardBasedVideoAd.Instance.OnAdLoaded -= this.HandleRewardBasedVideoLoaded;
+        RewardBasedVideoAd.Instance.OnAdFailedToLoad -= this.HandleRewardBasedVideoFailedToLoad;
+        RewardBasedVideoAd.Instance.OnAdOpening -= this.HandleRewardBasedVideoOpened;
+        RewardBasedVideoAd.Instance.OnAdStarted -= this.HandleRewardBasedVideoStarted;
+        RewardBasedVideoAd.Instance.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+        RewardBasedVideoAd.Instance.OnAdClosed -= this.HandleRewardBasedVideoClosed;
+        RewardBasedVideoAd.Instance.OnAdLeavingApplication -= this.HandleRewardBasedVideoLeftApplication;
+    }
+
     /// <summary>
     /// A new InterstitialAd is built on each call; the object is loaded here but only reloaded when
     /// this is called again.
@@ -204,11 +216,7 @@ public class AdmobManager : MonoBehaviour
     {
         print("HandleRewardBasedVideoRewarded event received");
         FirebaseEvents.RewardRewarded(rewardBasedVideo.MediationAdapterClassName());
-        // Every level's manager registers on the shared ad; only a live one hands the reward on.
-        if (this)
-        {
-            GameManager.instance.getReward();
-        }
+        GameManager.instance.getReward();
     }
 
     public void HandleRewardBasedVideoLeftApplication(object sender, EventArgs args)

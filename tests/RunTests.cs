@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -60,11 +61,12 @@ public class RunTests : GameTest
         Frames(130);
         Do("click Restart");
         Frames(1);
-        // The level reloaded, so two managers have registered on the shared video: one pays.
+        // The level reloaded: only the new manager hears the shared video, so each event comes once.
         Do("click OnGetClick");
         Do("click StartGame");
         Touch(InLevel("Obstacle").First());
         Do("click StartRV");
+        Assert.Single(Regex.Matches(Log.ToString(), "RewardedVideoAdOpened"));
         Assert.True(GameManager.gameIsRunning);
         Assert.True(GameManager.instance.IsProtectedTime);
         Assert.Equal(1, PlayerPrefs.GetInt("SecondChance"));

@@ -135,10 +135,15 @@ namespace UnityEngine
         internal static void DestroyNow(Object obj)
         {
             if (!obj) return;
+            if (obj is MonoBehaviour behaviour && behaviour.awoken) Send(behaviour, "OnDestroy");
             obj.destroyed = true;
             if (obj is GameObject go)
             {
-                foreach (Component c in go.components) c.destroyed = true;
+                foreach (Component c in go.components.ToArray())
+                {
+                    if (c is MonoBehaviour b && b.awoken) Send(b, "OnDestroy");
+                    c.destroyed = true;
+                }
                 foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
                 go.transform.SetParent(null, false);
             }

@@ -127,6 +127,8 @@ public class AdmobManager : MonoBehaviour
                 FirebaseEvents.InterstitialLoaded(interstitial.MediationAdapterClassName());
                 Debug.Log("AdmobManager.cs - ShowInterstitialAdmob - interstitial loaded");
                 interstitial.Show();
+                // A shown interstitial is used up, so the next one is requested at once.
+                RequestInterstialAdmob();
             }
             else
             {

@@ -16,13 +16,19 @@ public class AdsTests : GameTest
         if (Count("Ads: interstitial shown") == 0) ads.ShowInterstitialAdmob();
         Assert.Equal(1, Count("Ads: interstitial shown"));
 
-        // The shown ad is used up: the next due request fails, and the one after it is due again.
+        // The shown ad is replaced by a new one, so the next due request shows again.
+        ads.ShowInterstitialAdmob();
+        ads.ShowInterstitialAdmob();
+        Assert.Equal(2, Count("Ads: interstitial shown"));
+
+        // An ad that is not loaded fails, and the request after it is due again.
+        ads.interstitial = new GoogleMobileAds.Api.InterstitialAd("not loaded");
         ads.ShowInterstitialAdmob();
         ads.ShowInterstitialAdmob();
         Assert.Equal(1, Count("Analytics: InterstitialAdFailedToLoad"));
         Start();
         AdmobManager.instance.ShowInterstitialAdmob();
-        Assert.Equal(2, Count("Ads: interstitial shown"));
+        Assert.Equal(3, Count("Ads: interstitial shown"));
 
         string log = Log.ToString();
         AdmobManager.instance.ShowRewardedVideoAdAdmob();

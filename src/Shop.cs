@@ -39,6 +39,12 @@ public class Shop : MonoBehaviour
             int SelectedProductIndex = GameManager.instance.GetSelectedProductIndex(ShopName);
         int ProductsAmount = ProductsList.Count;
 
+        // Items of an earlier setup, as after ChangeShop, make way for the new ones.
+        foreach (Transform oldItem in ProductsContainer)
+        {
+            Destroy(oldItem.gameObject);
+        }
+
         for (i = 0; i < ProductsAmount; i++)
         {
             ShopItem item = Instantiate(ShopItemTemplate);

@@ -50,6 +50,12 @@ public class ShopTests : GameTest
 
         Do("click onClick 1");
         Assert.Equal("SoccerField", Item(0).Find("ProductNameLbl").GetComponent<Text>().text);
+        // The shop set up again for another list keeps only that list's items.
+        Shop shop = Find<Shop>("Shop(Clone)");
+        shop.ChangeShop("Balls");
+        shop.SetupShopUI();
+        Frames(1);
+        Assert.Equal(5, GameObject.Find("ProductsContainer").transform.childCount);
         Do("click CloseShop");
         Frames(2);
         Do("click StartGame");

@@ -19,6 +19,9 @@ public class FieldObjectController : MonoBehaviour
             case "BasketballCourt":
                 Instantiate(BasketballCourtModel, transform);
                 break;
+            case "BaseballField":
+                Instantiate(BaseballFieldModel, transform);
+                break;
             // Any other name falls back to the soccer model, so a field always spawns.
             default:
                 Debug.Log("Cannot find field. Default case");

@@ -49,6 +49,11 @@ public class LevelTests : GameTest
         Assert.Equal("SoccerFieldMid", pieces[2].Find("Floor").GetComponent<MeshRenderer>().material.name);
         Assert.Equal("SoccerFieldFinish", pieces[6].Find("Floor").GetComponent<MeshRenderer>().material.name);
         Assert.Equal("SoccerFieldModel(Clone)", GameObject.Find("FieldObjectController").transform.GetChild(0).name);
+        // A field named BaseballField gets the baseball model.
+        GameManager.instance.SelectedField.name = "BaseballField";
+        var baseball = Object.Instantiate(Find<FieldObjectController>("FieldObjectController"));
+        Frames(1);
+        Assert.Equal("BaseballFieldModel(Clone)", baseball.transform.GetChild(1).name);
         Assert.NotNull(GameObject.Find("TrophiesCounter"));
         Assert.NotNull(GameObject.Find("MedalsCounter"));
     }

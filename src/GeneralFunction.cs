@@ -11,7 +11,8 @@ public class GeneralFunction : MonoBehaviour {
 
     public Text coinsLbl;
 
-    float EscTime;
+    // A full window back, so the first release only starts the window.
+    float EscTime = -3;
 
     void Awake()
     {

@@ -33,7 +33,7 @@ public class QuitGame : MonoBehaviour
 
     public void OnYesClick() {
         Debug.Log("QuitGame.cs - OnYesClick()");
-        System.Diagnostics.Process.GetCurrentProcess().Kill();
+        Application.Quit();
     }
 
     public void OnNoClick() {

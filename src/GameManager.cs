@@ -527,7 +527,7 @@ public class GameManager : MonoBehaviour
         SetUIPanels(false, true, false, false);
         // Stops the pending Restart reveal from ShowTryToLosePanel.
         StopAllCoroutines();
-        SelectedBall.GetComponent<Ball>().Reset();
+        CurrentBall.GetComponent<Ball>().Reset();
         Time.timeScale = 1;
         UI.ShieldTimer.SetActive(true);
         // The shield lasts 2 seconds through IsProtectedTime.
@@ -539,6 +539,8 @@ public class GameManager : MonoBehaviour
     public void StopProtectedTime()
     {
         IsProtectedTime = false;
+        // The ball in play passed through obstacles during the shield; now they hit it again.
+        CurrentBall.GetComponent<Collider>().isTrigger = false;
         UI.ShieldTimer.SetActive(false);
     }
     //reset progress

@@ -71,11 +71,16 @@ public class RunTests : GameTest
         Assert.True(GameManager.instance.IsProtectedTime);
         Assert.Equal(1, PlayerPrefs.GetInt("SecondChance"));
         Assert.NotNull(GameObject.Find("ShieldTimer"));
+        Assert.True(GameManager.instance.CurrentBall.GetComponent<Collider>().isTrigger);
         Touch(InLevel("Obstacle")[1]);
         Assert.True(GameManager.gameIsRunning);
         Frames(120);
         Assert.False(GameManager.instance.IsProtectedTime);
         Assert.Null(GameObject.Find("ShieldTimer"));
+        // After the shield, an obstacle ends the run again, with no second video.
+        Touch(InLevel("Obstacle")[2]);
+        Assert.False(GameManager.gameIsRunning);
+        Assert.Contains("game_over_after_rewarded", Log.ToString());
     }
 
     [Fact]

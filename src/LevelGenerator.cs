@@ -9,11 +9,11 @@ public class LevelGenerator : MonoBehaviour {
 	public Prefabs prefabs;
 
 	void Start(){
-		int randomVal = PlayerPrefs.GetInt ("LastLevel", 1);
+		int lastLevel = PlayerPrefs.GetInt ("LastLevel", 1);
 
 		// LastLevel 10, LengthRandomness 5: 5 to 14 (Range's int upper bound is exclusive), then
 		// divided by 3 gives 1 to 4 track platforms.
-		int LevelNum = randomVal - LengthRandomness + UnityEngine.Random.Range (0, 2 * LengthRandomness);
+		int LevelNum = lastLevel - LengthRandomness + UnityEngine.Random.Range (0, 2 * LengthRandomness);
 
 		LevelNum /= 3;
 
@@ -62,13 +62,13 @@ public class LevelGenerator : MonoBehaviour {
 	{
 		for(int i=0;i<1;i++)
 		{
-			GameObject obj = Instantiate(prefabs.emptyPlatform,Vector3.forward*15 * i,Quaternion.identity) as GameObject;
+			GameObject obj = Instantiate(prefabs.emptyPlatform,Vector3.forward*15 * i,Quaternion.identity);
 			obj.transform.parent = parent.transform;
 		}
 		
 		for(int i=1;i<2;i++)
 		{
-			GameObject obj = Instantiate(prefabs.startPlatform,Vector3.forward*15 * i,Quaternion.identity) as GameObject;
+			GameObject obj = Instantiate(prefabs.startPlatform,Vector3.forward*15 * i,Quaternion.identity);
 			obj.transform.parent = parent.transform;
 		}
 	}
@@ -77,28 +77,28 @@ public class LevelGenerator : MonoBehaviour {
 		for(int i=2;i<levelLength+2;i++)
 		{
 			int index = UnityEngine.Random.Range(0,prefabs.listOfPlatforms.Length);
-			GameObject obj = Instantiate(prefabs.listOfPlatforms[index],Vector3.forward* 15* i,Quaternion.identity)as GameObject;
+			GameObject obj = Instantiate(prefabs.listOfPlatforms[index],Vector3.forward* 15* i,Quaternion.identity);
 			obj.transform.parent = parent.transform;
 			
 			if(colorOptions.colorBlockMaterial !=null && colorOptions.changeColors){
 				
 				// Each track prefab needs Obstacles/Color, whose children all carry a
 				// MeshRenderer.
-				foreach(var child in obj.transform.Find("Obstacles").transform.Find("Color").gameObject.transform)
+				foreach(Transform child in obj.transform.Find("Obstacles").Find("Color"))
 				{
-					((Transform)child).gameObject.GetComponent<MeshRenderer>().material = colorOptions.colorBlockMaterial;
+					child.GetComponent<MeshRenderer>().material = colorOptions.colorBlockMaterial;
 				}
 			}
 		}
 	}
 	void GenerateFinish(GameObject parent)
 	{
-		GameObject obj = Instantiate(prefabs.finishPlatform,Vector3.forward * 15 * (levelLength + 2),Quaternion.identity)as GameObject;
+		GameObject obj = Instantiate(prefabs.finishPlatform,Vector3.forward * 15 * (levelLength + 2),Quaternion.identity);
 		obj.transform.parent = parent.transform;
 		
 		for(int i=levelLength + 3;i<levelLength + 5;i++)
 		{
-			GameObject object1 = Instantiate(prefabs.emptyPlatform,Vector3.forward * 15 * i,Quaternion.identity)as GameObject;
+			GameObject object1 = Instantiate(prefabs.emptyPlatform,Vector3.forward * 15 * i,Quaternion.identity);
 			object1.transform.parent = parent.transform;
 		}
 	}

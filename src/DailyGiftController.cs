@@ -37,8 +37,7 @@ public class DailyGiftController : MonoBehaviour
     {
         get
         {
-            int channelsStart = PlayerPrefs.GetInt("TakenGifts", 0);
-            return channelsStart;
+            return PlayerPrefs.GetInt("TakenGifts", 0);
         }
         set
         {
@@ -51,8 +50,7 @@ public class DailyGiftController : MonoBehaviour
         {
             // When the key is absent the default is the current time, so an unset LastGiftTime
             // reads as now.
-            long temp = Convert.ToInt64(PlayerPrefs.GetString("LastGiftTime", DateTime.Now.ToFileTime().ToString()));
-            return DateTime.FromFileTime(temp);
+            return DateTime.FromFileTime(Convert.ToInt64(PlayerPrefs.GetString("LastGiftTime", DateTime.Now.ToFileTime().ToString())));
         }
         set
         {
@@ -63,8 +61,7 @@ public class DailyGiftController : MonoBehaviour
     {
         get
         {
-            long temp = Convert.ToInt64(PlayerPrefs.GetString("NextGiftTime", DateTime.Now.ToFileTime().ToString()));
-            return DateTime.FromFileTime(temp);
+            return DateTime.FromFileTime(Convert.ToInt64(PlayerPrefs.GetString("NextGiftTime", DateTime.Now.ToFileTime().ToString())));
         }
         set
         {
@@ -76,8 +73,8 @@ public class DailyGiftController : MonoBehaviour
         get
         {
             int result = 0;
-            int channelsOn = PlayerPrefs.GetInt("ModuleInitialized", 0);
-            if (channelsOn == 1)
+            int storedValue = PlayerPrefs.GetInt("ModuleInitialized", 0);
+            if (storedValue == 1)
                 result = 1;
             return result;
         }
@@ -92,8 +89,7 @@ public class DailyGiftController : MonoBehaviour
     {
         get
         {
-            long temp = Convert.ToInt64(PlayerPrefs.GetString("StartWeekTime", DateTime.Now.ToFileTime().ToString()));
-            return DateTime.FromFileTime(temp);
+            return DateTime.FromFileTime(Convert.ToInt64(PlayerPrefs.GetString("StartWeekTime", DateTime.Now.ToFileTime().ToString())));
         }
         set
         {
@@ -192,7 +188,7 @@ public class DailyGiftController : MonoBehaviour
             currentBtn.Find("AvailableGift").Find("GiftAmount").gameObject.GetComponent<Text>().text = "" + GiftsArrTemp[i];
 
             //Set gift available\taken\not available state
-            takenGift = TakenGiftsThisWeek >= (i + 1) ? true : false;
+            takenGift = TakenGiftsThisWeek >= (i + 1);
             currentBtn.Find("takenGift").gameObject.SetActive(takenGift);
             currentBtn.Find("AvailableGift").gameObject.SetActive(!takenGift);
 
@@ -358,7 +354,7 @@ public class DailyGiftController : MonoBehaviour
     {
         // Rounds down to a multiple of the step; with 1000..2000 and step 500 the first gift is
         // 1000 or 1500, since the int range never returns 2000.
-        int result = (int)Mathf.Floor((int)UnityEngine.Random.Range(_min, _max) / _stepSize) * _stepSize;
+        int result = (int)Mathf.Floor(UnityEngine.Random.Range(_min, _max) / _stepSize) * _stepSize;
         return result;
     }
 }

@@ -78,10 +78,10 @@ public class GameManager : MonoBehaviour
         get
         {
             // The gift is ready once NextGiftTime is now or past.
-            return RemendingTimeSpanForGift.TotalSeconds <= 0;
+            return RemainingTimeSpanForGift.TotalSeconds <= 0;
         }
     }
-    public static TimeSpan RemendingTimeSpanForGift
+    public static TimeSpan RemainingTimeSpanForGift
     {
         get
         {
@@ -94,7 +94,7 @@ public class GameManager : MonoBehaviour
         {
             // Stored as a FileTime string because PlayerPrefs has no long type; with no key saved,
             // the default is the current time.
-            return DateTime.FromFileTime(long.Parse(PlayerPrefs.GetString("LastGiftTime", (DateTime.Now.ToFileTime()).ToString())));
+            return DateTime.FromFileTime(long.Parse(PlayerPrefs.GetString("LastGiftTime", DateTime.Now.ToFileTime().ToString())));
         }
         set
         {
@@ -105,7 +105,7 @@ public class GameManager : MonoBehaviour
     {
         get
         {
-            return DateTime.FromFileTime(long.Parse(PlayerPrefs.GetString("NextGiftTime", (DateTime.Now.ToFileTime()).ToString())));
+            return DateTime.FromFileTime(long.Parse(PlayerPrefs.GetString("NextGiftTime", DateTime.Now.ToFileTime().ToString())));
         }
         set
         {
@@ -129,7 +129,7 @@ public class GameManager : MonoBehaviour
         get
         {
             // Sound defaults to on when never saved.
-            return (PlayerPrefs.GetInt("Sound", 1)==1)? true : false;
+            return PlayerPrefs.GetInt("Sound", 1) == 1;
         }
         set
         {
@@ -142,7 +142,7 @@ public class GameManager : MonoBehaviour
         get
         {
             // Vibration defaults to on when never saved.
-            return (PlayerPrefs.GetInt("Vibration", 1) == 1) ? true : false;
+            return PlayerPrefs.GetInt("Vibration", 1) == 1;
         }
         set
         {
@@ -661,7 +661,7 @@ public class GameManager : MonoBehaviour
     }
     public void OnSlowForwardClick(){
         if (gameIsRunning){
-            SetCameraSpeed(7);
+            SetCameraSpeed(DefaultCameraSpeed);
             SlowForwardBtn.gameObject.SetActive(false);
             FastForwardBtn.gameObject.SetActive(true);
         }

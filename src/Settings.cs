@@ -18,7 +18,7 @@ public class Settings : MonoBehaviour
     {
         // Icons reflect the stored toggles on open; children named Sound and Vibration must exist
         // under this object.
-        if (GameManager.Sound == true)
+        if (GameManager.Sound)
         {
             transform.Find("Sound").gameObject.GetComponent<Image>().sprite = SoundOn;
         }
@@ -27,7 +27,7 @@ public class Settings : MonoBehaviour
             transform.Find("Sound").gameObject.GetComponent<Image>().sprite = SoundOff;
         }
 
-        if (GameManager.Vibration == true)
+        if (GameManager.Vibration)
         {
             transform.Find("Vibration").gameObject.GetComponent<Image>().sprite = VibrationOn;
         }
@@ -58,7 +58,7 @@ public class Settings : MonoBehaviour
     public void changeSoundStatus()
     {
         // Flips the flag before the icon update so the sprite matches the new state.
-        GameManager.Sound = GameManager.Sound ? false : true;
+        GameManager.Sound = !GameManager.Sound;
         transform.Find("Sound").gameObject.GetComponent<Image>().sprite = GameManager.Sound ? SoundOn : SoundOff;
         // Turning sound on restarts background music; turning it off stops only efxSource.
         if (GameManager.Sound)
@@ -73,7 +73,7 @@ public class Settings : MonoBehaviour
 
     public void changeVibrationStatus()
     {
-        GameManager.Vibration = GameManager.Vibration ? false : true;
+        GameManager.Vibration = !GameManager.Vibration;
         transform.Find("Vibration").gameObject.GetComponent<Image>().sprite = GameManager.Vibration ? VibrationOn : VibrationOff;
     }
 }

@@ -49,8 +49,8 @@ public class Challenge : MonoBehaviour
             Destroy(this.gameObject);
         }
 
-        PrizeTypeImage.GetComponent<Image>().sprite = PrizeTypeIcon;
-        PrizeAmountLbl.GetComponent<Text>().text = Prize + "";
+        PrizeTypeImage.sprite = PrizeTypeIcon;
+        PrizeAmountLbl.text = Prize + "";
         DescriptionDisplay.text = Description;
         value = GetProgressValue();
         // Completed challenges show the prize button instead of a progress bar.

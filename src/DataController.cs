@@ -49,7 +49,7 @@ public class DataController : MonoBehaviour
         try
         {
             // The cast throws for a field of another type, which also returns the default.
-            return (int)temp.GetType().GetField("" + key).GetValue(temp);
+            return (int)temp.GetType().GetField(key).GetValue(temp);
         }
         catch
         {
@@ -62,7 +62,7 @@ public class DataController : MonoBehaviour
 
         try
         {
-            return (bool)temp.GetType().GetField("" + key).GetValue(temp);
+            return (bool)temp.GetType().GetField(key).GetValue(temp);
         }
         catch
         {

@@ -11,7 +11,7 @@ public class FieldObjectController : MonoBehaviour
     {
         // Matches on the selected field's GameObject name, so renaming that object sends it to the
         // default case.
-        switch (GameManager.instance.SelectedField.gameObject.name)
+        switch (GameManager.instance.SelectedField.name)
         {
             case "SoccerField":
                 Instantiate(SoccerFieldModel, transform);

@@ -31,9 +31,9 @@ public class PreGameMenu : MonoBehaviour
 
     public bool IsChallengeCompleted(int index)
     {
-        var BallName = PlayerPrefs.GetString("Challenge" + (index) + "BallName");
-        int LevelsAmount = PlayerPrefs.GetInt("Challenge" + (index) + "Levels");
-        int Prize = PlayerPrefs.GetInt("Challenge" + (index) + "Prize");
+        var BallName = PlayerPrefs.GetString("Challenge" + index + "BallName");
+        int LevelsAmount = PlayerPrefs.GetInt("Challenge" + index + "Levels");
+        int Prize = PlayerPrefs.GetInt("Challenge" + index + "Prize");
 
         // Reaching the required levels completes it, as in ChallengesController.
         if (PlayerPrefs.GetInt("LevelUp" + BallName + "Counter", 0) >= LevelsAmount)

@@ -52,7 +52,7 @@ public class Shop : MonoBehaviour
 
             // Child 0 of the template must hold the icon Image, and the first Text found shows the
             // price.
-            item.gameObject.transform.GetChild(0).GetComponent<Image>().sprite = ProductsList[i].GetComponent<Product>().ShopIcon;
+            item.transform.GetChild(0).GetComponent<Image>().sprite = ProductsList[i].GetComponent<Product>().ShopIcon;
             item.GetComponentInChildren<Text>().text = "" + ProductsList[i].GetComponent<Product>().Price;
             item.Index = i;
 
@@ -63,10 +63,10 @@ public class Shop : MonoBehaviour
             item.CoinType = ProductsList[i].GetComponent<Product>().CoinType;
             item.MinLevel = ProductsList[i].GetComponent<Product>().MinLevel;
             item.ProductName = ProductsList[i].GetComponent<Product>().ProductName;
-            item.ProductRef = ProductsList[i].GetComponent<Product>().gameObject;
+            item.ProductRef = ProductsList[i];
 
 
-            item.gameObject.transform.SetParent(ProductsContainer);
+            item.transform.SetParent(ProductsContainer);
 
             // If the selected index is outside the list, SelectedItem stays as before.
             if (i == SelectedProductIndex) {

@@ -102,7 +102,7 @@ public class ShopItem : MonoBehaviour
 
         // This replaces any inspector value with the shop's child named "CantAffordPopup", so
         // popup calls need Start to have run.
-        CantAffordPopup = ShopRef.gameObject.transform.Find("CantAffordPopup").gameObject;
+        CantAffordPopup = ShopRef.transform.Find("CantAffordPopup").gameObject;
     }
 
     // on button Buy click
@@ -201,14 +201,14 @@ public class ShopItem : MonoBehaviour
                     CantAffordPopup.transform.Find("BuyingBtnAlt").Find("Locked").gameObject.SetActive(true);
                 }
 
-                CantAffordPopup.gameObject.SetActive(true);
+                CantAffordPopup.SetActive(true);
             }
         }
     }
 
     public void HideCantAffordPopup()
     {
-        CantAffordPopup.gameObject.SetActive(false);
+        CantAffordPopup.SetActive(false);
     }
 
     /// <summary>

@@ -18,7 +18,7 @@ public class gameplayObject : MonoBehaviour
         if (IsTrophy&&(GetComponent<SphereCollider>())){
             GetComponent<MeshRenderer>().sharedMaterial = GameManager.instance.TrophyPrefab.GetComponent<MeshRenderer>().sharedMaterial;
             GetComponent<MeshFilter>().sharedMesh = GameManager.instance.TrophyPrefab.GetComponent<MeshFilter>().sharedMesh;
-            gameObject.transform.localScale += new Vector3(1.5f, 1.5f, 1.5f);
+            transform.localScale += new Vector3(1.5f, 1.5f, 1.5f);
             transform.position = new Vector3(transform.position.x, -0.45f, transform.position.z);
             GetComponent<SphereCollider>().radius = 0.2f;
             GetComponent<SphereCollider>().center = new Vector3(0f, 0.18f, 0f);

@@ -6,7 +6,7 @@ public class DataController : MonoBehaviour
 {
 
     static string gameDataFileName = "data.json";
-    public static GameData temp = new GameData();
+    public static GameData gameData = new GameData();
     private void Awake() //data can be deleted here
     {
         Debug.Log("DataController.cs - Awake() function - going to start InitializeDataJson() function - 1");
@@ -24,13 +24,13 @@ public class DataController : MonoBehaviour
     public static string GetString(string key, string defaultValue)
     {
         // Every get and set rereads and parses the whole file from disk.
-        temp = LoadGameData();
+        gameData = LoadGameData();
 
         try // try Get value from GameData. if doesn't exists-return the default value
         {
             // Field values are read by reflection using the key as a public field name of
             // GameData; an unknown name throws and falls back to the default.
-            string result = temp.GetType().GetField(key).GetValue(temp).ToString();
+            string result = gameData.GetType().GetField(key).GetValue(gameData).ToString();
             // An empty stored string also yields the default, so empty values cannot be returned.
             if (result != null && result != "")
                 return result;
@@ -44,12 +44,12 @@ public class DataController : MonoBehaviour
     }
     public static int GetInt(string key, int defaultValue)
     {
-        temp = LoadGameData();
+        gameData = LoadGameData();
 
         try
         {
             // The cast throws for a field of another type, which also returns the default.
-            return (int)temp.GetType().GetField(key).GetValue(temp);
+            return (int)gameData.GetType().GetField(key).GetValue(gameData);
         }
         catch
         {
@@ -58,11 +58,11 @@ public class DataController : MonoBehaviour
     }
     public static bool GetBool(string key, bool defaultValue)
     {
-        temp = LoadGameData();
+        gameData = LoadGameData();
 
         try
         {
-            return (bool)temp.GetType().GetField(key).GetValue(temp);
+            return (bool)gameData.GetType().GetField(key).GetValue(gameData);
         }
         catch
         {
@@ -72,12 +72,12 @@ public class DataController : MonoBehaviour
 
     public static void SetInt(string key, int value)
     {
-        temp = LoadGameData();
+        gameData = LoadGameData();
         // Only SetInt checks the key; SetString and SetBool throw on an unknown field name.
         if (HasKey(key))
         {
-            temp.GetType().GetField(key).SetValue(temp, value);
-            SaveGameData(temp);
+            gameData.GetType().GetField(key).SetValue(gameData, value);
+            SaveGameData(gameData);
             return;
         }
         else
@@ -85,21 +85,21 @@ public class DataController : MonoBehaviour
     }
     public static void SetString(string key, string value)
     {
-        temp = LoadGameData();
-        temp.GetType().GetField(key).SetValue(temp, value);
-        SaveGameData(temp);
+        gameData = LoadGameData();
+        gameData.GetType().GetField(key).SetValue(gameData, value);
+        SaveGameData(gameData);
     }
     public static void SetBool(string key, bool value)
     {
-        temp = LoadGameData();
-        temp.GetType().GetField(key).SetValue(temp, value);
-        SaveGameData(temp);
+        gameData = LoadGameData();
+        gameData.GetType().GetField(key).SetValue(gameData, value);
+        SaveGameData(gameData);
     }
     #endregion
     public static bool HasKey(string key)
     {
-        temp = LoadGameData();
-        return temp.GetType().GetField(key) != null;
+        gameData = LoadGameData();
+        return gameData.GetType().GetField(key) != null;
     }
 
     public static void InitializeDataJson()
@@ -120,33 +120,33 @@ public class DataController : MonoBehaviour
     {
         Debug.Log("DataController.cs - SetDefaultData() has started - 3");
 
-        temp.Sound = true;
-        temp.Vibration = true;
-        temp.isInitialized = false;
-        temp.IapIsEnable = false;
-        temp.ModuleInitialized = 0;
+        gameData.Sound = true;
+        gameData.Vibration = true;
+        gameData.isInitialized = false;
+        gameData.IapIsEnable = false;
+        gameData.ModuleInitialized = 0;
 
-        temp.LastLevel = 0;
-        temp.Trophies = 0;
-        temp.Medals = 0;
-        temp.SelectedBallIndex = 0;
-        temp.SelectedFieldIndex = 0;
-        temp.Coins = 0;
+        gameData.LastLevel = 0;
+        gameData.Trophies = 0;
+        gameData.Medals = 0;
+        gameData.SelectedBallIndex = 0;
+        gameData.SelectedFieldIndex = 0;
+        gameData.Coins = 0;
 
-        temp.TakenGifts = 0;
-        temp.LevelUpCounter = 0;
-        temp.CollectTrophiesCounter = 0;
+        gameData.TakenGifts = 0;
+        gameData.LevelUpCounter = 0;
+        gameData.CollectTrophiesCounter = 0;
 
-        temp.GiftsArr = "";
-        temp.StartWeekTime = "";
-        temp.NextGiftTime = "";
-        temp.LastGiftTime = "";
+        gameData.GiftsArr = "";
+        gameData.StartWeekTime = "";
+        gameData.NextGiftTime = "";
+        gameData.LastGiftTime = "";
 
-        temp.BoughtBalls = "";
-        temp.BoughtFields = "";
-        temp.AdmobIsEnable = "true";
+        gameData.BoughtBalls = "";
+        gameData.BoughtFields = "";
+        gameData.AdmobIsEnable = "true";
 
-        SaveGameData(temp); // gameData will be initialized
+        SaveGameData(gameData); // gameData will be initialized
     }
 
     private static void SaveGameData(GameData data) // Json file changes - done by game interaction

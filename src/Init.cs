@@ -18,13 +18,13 @@ public class Init : MonoBehaviour
     void Start()
     {
         
-        InititalizeSDKS();
+        InitializeSDKs();
         
     }
     void Update()
     {
     }
-    void InititalizeSDKS()
+    void InitializeSDKs()
     {
         VelraBexSDK.initialize();
         

@@ -89,7 +89,7 @@ public class AdmobManager : MonoBehaviour
     /// A new InterstitialAd is built on each call; the object is loaded here but only reloaded when
     /// this is called again.
     /// </summary>
-    private void RequestInterstialAdmob()
+    private void RequestInterstitialAdmob()
     {
         interstitial = new InterstitialAd(interstitialID);
         AdRequest RequestAd = new AdRequest.Builder().Build();
@@ -112,7 +112,7 @@ public class AdmobManager : MonoBehaviour
 
     public void InitializeAdmob()
     {
-        RequestInterstialAdmob();
+        RequestInterstitialAdmob();
     }
 
     public void ShowInterstitialAdmob()
@@ -128,11 +128,11 @@ public class AdmobManager : MonoBehaviour
                 Debug.Log("AdmobManager.cs - ShowInterstitialAdmob - interstitial loaded");
                 interstitial.Show();
                 // A shown interstitial is used up, so the next one is requested at once.
-                RequestInterstialAdmob();
+                RequestInterstitialAdmob();
             }
             else
             {
-                Firebase.Analytics.FirebaseAnalytics.LogEvent("InterstitialAdFailedToLoad");
+                FirebaseAnalytics.LogEvent("InterstitialAdFailedToLoad");
                 Debug.Log("AdmobManager.cs - ShowInterstitialAdmob - interstitial not loaded");
                 // Stepping the count back means the next call lands on the multiple again and
                 // retries, instead of waiting a full period.

@@ -155,7 +155,7 @@ public class OponentBall : MonoBehaviour
 
     public void MoveRightFast()
     {
-        if (RadarVeryRight.touching == true)
+        if (RadarVeryRight.touching)
         {
             Move(RadarVeryRight.ObstacleDistance / 2, 3);
         }
@@ -168,7 +168,7 @@ public class OponentBall : MonoBehaviour
 
     public void MoveLeftFast()
     {
-        if (RadarVeryLeft.touching == true)
+        if (RadarVeryLeft.touching)
         {
             Move(RadarVeryLeft.ObstacleDistance / -2, 3);
         }
